@@ -100,7 +100,7 @@ namespace TBRaterByr
         }
 
         //判断注册是否成功
-        private bool CheckReg(string regStr)
+        internal bool CheckReg(string regStr)
         {
             // An empty or blank stored code means the copy is not registered, and nothing is
             // decoded.
