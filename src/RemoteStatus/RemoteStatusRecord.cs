@@ -119,17 +119,17 @@ namespace RemoteStatus
 			// title is the following run of non-whitespace characters. For example, in ":12345
 			// 67890 3 abc " the id is 12345, the size is 67890, the status is 3 and the title is
 			// abc.
-			this.idPattern = "((?<=(:|\\s))\\d+{5,11})(?=\\s)";
-			this.sizePattern = "((?<=(:|\\s)\\d{5,11}\\s)\\d+{5,11})(?=\\s)";
-			this.statusPattern = "((?<=(:|\\s)\\d{5,11}\\s\\d{5,11}\\s)\\d+{1,2})(?=\\s)";
+			this.idPattern = "((?<=(:|\\s))\\d{5,11})(?=\\s)";
+			this.sizePattern = "((?<=(:|\\s)\\d{5,11}\\s)\\d{5,11})(?=\\s)";
+			this.statusPattern = "((?<=(:|\\s)\\d{5,11}\\s\\d{5,11}\\s)\\d{1,2})(?=\\s)";
 			this.titlePattern = "((?<=(:|\\s)\\d{5,11}\\s\\d{5,11}\\s\\d{1,2}\\s)[^\\s]+)";
 		}
 
 		public RemoteStatusRecord(string WebUrl)
 		{
-			this.idPattern = "((?<=(:|\\s))\\d+{5,11})(?=\\s)";
-			this.sizePattern = "((?<=(:|\\s)\\d{5,11}\\s)\\d+{5,11})(?=\\s)";
-			this.statusPattern = "((?<=(:|\\s)\\d{5,11}\\s\\d{5,11}\\s)\\d+{1,2})(?=\\s)";
+			this.idPattern = "((?<=(:|\\s))\\d{5,11})(?=\\s)";
+			this.sizePattern = "((?<=(:|\\s)\\d{5,11}\\s)\\d{5,11})(?=\\s)";
+			this.statusPattern = "((?<=(:|\\s)\\d{5,11}\\s\\d{5,11}\\s)\\d{1,2})(?=\\s)";
 			this.titlePattern = "((?<=(:|\\s)\\d{5,11}\\s\\d{5,11}\\s\\d{1,2}\\s)[^\\s]+)";
 			this.SetSourceText(WebUrl);
 			this.SetBody(RemoteStatusRecord.FetchPage(WebUrl, 5000, "GB2312", true));
