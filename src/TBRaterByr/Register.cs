@@ -75,6 +75,7 @@ namespace TBRaterByr
             // 
             this.txtMachCode.Location = new System.Drawing.Point(72, 12);
             this.txtMachCode.ReadOnly = true;
+            this.txtMachCode.TabStop = false;
             this.txtMachCode.Size = new System.Drawing.Size(260, 21);
             // 
             // lblRegCode
