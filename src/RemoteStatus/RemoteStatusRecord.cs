@@ -187,8 +187,7 @@ namespace RemoteStatus
 		{
 			string text = "delete from skus where myskuid=@myskuid";
 			List<SqlParameter> list = new List<SqlParameter>();
-			// The parameter value is the status code, not the parsed id.
-			list.Add(new SqlParameter("@myskuid", this.GetStatusCode()));
+			list.Add(new SqlParameter("@myskuid", this.GetParsedId()));
 			int result;
 			try
 			{
@@ -205,7 +204,7 @@ namespace RemoteStatus
 		{
 			string text = "update skus set Price=0.00 where myskuid=@myskuid";
 			List<SqlParameter> list = new List<SqlParameter>();
-			list.Add(new SqlParameter("@myskuid", this.GetStatusCode()));
+			list.Add(new SqlParameter("@myskuid", this.GetParsedId()));
 			int result;
 			try
 			{
@@ -218,14 +217,14 @@ namespace RemoteStatus
 			return result;
 		}
 
-		public void LoadRecordTable()
+		public System.Data.DataTable LoadRecordTable()
 		{
 			string text = "select top 1 id from skus where myskuid=@myskuid";
 			List<SqlParameter> list = new List<SqlParameter>();
-			list.Add(new SqlParameter("@myskuid", this.GetStatusCode()));
+			list.Add(new SqlParameter("@myskuid", this.GetParsedId()));
 			try
 			{
-				DbAccess.FillDataTable(text, list);
+				return DbAccess.FillDataTable(text, list);
 			}
 			catch (Exception ex)
 			{

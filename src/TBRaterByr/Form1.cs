@@ -288,6 +288,16 @@ namespace TBRaterByr
         {
             breakWhile = true;
 
+            // 采集线程可能还在等网页返回，等它结束后再恢复按钮，免得新的采集和它同时运行
+            Thread worker = catchThread;
+            if (worker != null && worker.IsAlive)
+            {
+                Thread th = new Thread(() => { worker.Join(); powerRaterBtnStatus(); });
+                th.IsBackground = true;
+                th.Start();
+                return;
+            }
+
             powerRaterBtnStatus();
         }
 
@@ -600,15 +610,14 @@ namespace TBRaterByr
                         if (itemLinks.Contains(match.Value + StringTable.OMODsZlh1D(3190))) continue;
                         itemLinks = itemLinks + match.Value + StringTable.OMODsZlh1D(3198);
                     }
-
-                    SetKeywordText(itemLinks.TrimEnd(StringTable.OMODsZlh1D(3206).ToCharArray()));
-
-                    // CatchRaters runs once for each result page, on the whole list of links
-                    // gathered so far. Links already collected are skipped by the duplicate check,
-                    // not by the link list, and each call ends with CatchNicks and sets breakWhile
-                    // to true.
-                    CatchRaters();
                 }
+
+                SetKeywordText(itemLinks.TrimEnd(StringTable.OMODsZlh1D(3206).ToCharArray()));
+
+                // CatchRaters runs once, after every result page has been read, on the whole list
+                // of links. It ends with CatchNicks, which sets breakWhile to true, so it cannot
+                // run between pages.
+                CatchRaters();
             }
             catch (Exception ex)
             {
@@ -668,11 +677,11 @@ namespace TBRaterByr
             breakWhile = false;
 
 
-            Thread th = new Thread(CatchNicks);
+            catchThread = new Thread(CatchNicks);
 
-            th.IsBackground = true;
+            catchThread.IsBackground = true;
 
-            th.Start();
+            catchThread.Start();
 
         }
 
@@ -958,11 +967,11 @@ namespace TBRaterByr
         {
             breakWhile = false;
 
-            Thread th = new Thread(CatchStatuses);
+            catchThread = new Thread(CatchStatuses);
 
-            th.IsBackground = true;
+            catchThread.IsBackground = true;
 
-            th.Start();
+            catchThread.Start();
         }
 
         //双击列表的昵称，在浏览器中打开

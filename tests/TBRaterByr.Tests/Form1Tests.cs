@@ -91,6 +91,33 @@ public class Form1Tests : IDisposable
     }
 
     [Fact]
+    public void Stop_DuringAPageFetch_KeepsTheButtonsBusyUntilTheWorkerHasEnded()
+    {
+        string url;
+        System.Net.HttpListener listener = Ui.Listen(out url);
+        try
+        {
+            var asked = listener.GetContextAsync();
+            Ui.Get<TextBox>(form, "txtKeyHpPc").Text = url;
+            Ui.Click(form, "btnTBSearch");
+            System.Threading.Thread worker = Ui.Get<System.Threading.Thread>(form, "catchThread");
+            Ui.WaitFor(() => asked.IsCompleted);
+
+            Ui.Click(form, "btnStop");
+            Application.DoEvents();
+            Assert.False(Ui.Get<Button>(form, "btnTBSearch").Enabled);
+
+            // Once the page comes, the worker stops at a hidden text and shows the error in a box.
+            asked.Result.Response.Close();
+            Assert.Equal(1, Box(() => Ui.WaitFor(() => !worker.IsAlive && Idle())));
+        }
+        finally
+        {
+            listener.Close();
+        }
+    }
+
+    [Fact]
     public void FetchBuyerNames_IsRefusedOnAnEmptyGridAndOnceExpired()
     {
         Assert.Equal(1, Box(() => Ui.Click(form, "btnStart")));

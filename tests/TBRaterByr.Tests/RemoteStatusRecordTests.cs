@@ -1,6 +1,5 @@
 using System;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using TBRaterByr;
@@ -13,14 +12,8 @@ public class RemoteStatusRecordTests
     // Serves body once, in GB2312, from a listener on 127.0.0.1, and reads it as the item page.
     static object Read(string body)
     {
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-
-        HttpListener listener = new HttpListener();
-        listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-        listener.Start();
+        string url;
+        HttpListener listener = Ui.Listen(out url);
         try
         {
             Task serve = Task.Run(() =>
@@ -30,7 +23,7 @@ public class RemoteStatusRecordTests
                 context.Response.OutputStream.Write(bytes, 0, bytes.Length);
                 context.Response.Close();
             });
-            object record = Activator.CreateInstance(RecordType, "http://127.0.0.1:" + port + "/item");
+            object record = Activator.CreateInstance(RecordType, url + "item");
             Assert.True(serve.Wait(5000));
             return record;
         }

@@ -17,6 +17,25 @@ static class Ui
         WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9", true);
     }
 
+    public static int FreePort()
+    {
+        System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
+    }
+
+    // A listener on a free port of 127.0.0.1; url is its address.
+    public static HttpListener Listen(out string url)
+    {
+        url = "http://127.0.0.1:" + FreePort() + "/";
+        HttpListener listener = new HttpListener();
+        listener.Prefixes.Add(url);
+        listener.Start();
+        return listener;
+    }
+
     public static Form1 Start()
     {
         Form1 form = new Form1();

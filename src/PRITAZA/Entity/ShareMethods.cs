@@ -459,11 +459,12 @@ namespace PRITAZA.Entity
 			ipSegment3 = (255 >= ipSegment3 && ipSegment3 >= 1)?ipSegment3:1;
 			ipSegment4 = (255 >= ipSegment4 && ipSegment4 >= 1)?ipSegment4:1;
 
-			for(int i=ipSegment1; i < 256; i++)
+			//只在起始地址所在的网段内查找
+			for(int i=ipSegment1; i <= ipSegment1; i++)
 			{
-				for(int j = ipSegment2; j < 256; j++)
+				for(int j = ipSegment2; j <= ipSegment2; j++)
 				{
-					for(int k = ipSegment3; k < 256; k++)
+					for(int k = ipSegment3; k <= ipSegment3; k++)
 					{
 						for(int l=ipSegment4; l < 256; l++)
 						{
@@ -909,8 +910,8 @@ namespace PRITAZA.Entity
 
                 foreach (XmlNode node in nodes)
                 {
-                    xElem1 = (XmlElement)node;
-                    if (xElem1.GetAttribute("key").IndexOf(p_strKey) != -1)
+                    xElem1 = node as XmlElement;
+                    if (xElem1 != null && xElem1.GetAttribute("key") == p_strKey)
                     {
                         xElem1.SetAttribute("value", p_strValue);
                     }
@@ -1112,6 +1113,7 @@ namespace PRITAZA.Entity
             str1 = str1.Replace(@"\", @"\\");
             str1 = str1.Replace(@"*", @"\*");
             str1 = str1.Replace(@"+", @"\+");
+            str1 = str1.Replace(@"?", @"\?");
             str1 = str1.Replace(@"|", @"\|");
             str1 = str1.Replace(@"{", @"\{"); 
             str1 = str1.Replace(@"[", @"\[");
