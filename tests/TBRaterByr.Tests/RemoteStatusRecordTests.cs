@@ -16,13 +16,7 @@ public class RemoteStatusRecordTests
         HttpListener listener = Ui.Listen(out url);
         try
         {
-            Task serve = Task.Run(() =>
-            {
-                HttpListenerContext context = listener.GetContext();
-                byte[] bytes = Encoding.GetEncoding("GB2312").GetBytes(body);
-                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                context.Response.Close();
-            });
+            Task serve = Ui.ServeOnce(listener, Encoding.GetEncoding("GB2312").GetBytes(body));
             object record = Activator.CreateInstance(RecordType, url + "item");
             Assert.True(serve.Wait(5000));
             return record;

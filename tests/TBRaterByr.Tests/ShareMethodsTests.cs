@@ -15,13 +15,7 @@ public class ShareMethodsTests
         listener.Start();
         try
         {
-            Task.Run(() =>
-            {
-                HttpListenerContext context = listener.GetContext();
-                byte[] bytes = System.Text.Encoding.UTF8.GetBytes("flag");
-                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                context.Response.Close();
-            });
+            Ui.ServeOnce(listener, System.Text.Encoding.UTF8.GetBytes("flag"));
             Assert.Equal("127.1.1.3", ShareMethods.FindUrlIP(127, 1, 1, 1, ":" + port + "/flag", "flag"));
         }
         finally

@@ -36,6 +36,17 @@ static class Ui
         return listener;
     }
 
+    // Answers the next request to listener with body.
+    public static System.Threading.Tasks.Task ServeOnce(HttpListener listener, byte[] body)
+    {
+        return System.Threading.Tasks.Task.Run(() =>
+        {
+            HttpListenerContext context = listener.GetContext();
+            context.Response.OutputStream.Write(body, 0, body.Length);
+            context.Response.Close();
+        });
+    }
+
     public static Form1 Start()
     {
         Form1 form = new Form1();
